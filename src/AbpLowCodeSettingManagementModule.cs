@@ -40,7 +40,7 @@ namespace IxvoLio.Abp.LowCode.SettingManagement
             Configure<AbpLocalizationOptions>(options =>
             {
                 // The path must match the folder of the embedded JSON files.
-                options.Resources.Get<LowCodeResource>()
+                options.Resources.Add<LowCodeResource>("en")
                     .AddVirtualJson("/IxvoLio/Abp/LowCode/SettingManagement/Localization/Resources");
             });
         }

@@ -1,0 +1,6 @@
+namespace IxvoLio.Abp.LowCode.Localization
+{
+    public class LowCodeResource
+    {
+    }
+}
